@@ -74,7 +74,7 @@ public static class Program
     static string Click(string objectName, string rest)
     {
         string[] call = rest.Split(' ', 2);
-        foreach (MonoBehaviour component in PlayerLoop.objects.Where(o => o.name == objectName && o.activeInHierarchy).SelectMany(o => o.components))
+        foreach (MonoBehaviour component in PlayerLoop.Active().Where(c => c.gameObject.name == objectName))
         {
             MethodInfo method = component.GetType().GetMethod(call[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             if (method == null)
