@@ -117,8 +117,8 @@ public class ObjectManager : MonoBehaviour
         // Upper bound is exclusive for ints, so roll is 1 to 100.
         int roll = Random.Range(1, 101);
         newOtherDialog("Narrator", "Your result is " + roll.ToString() + " and additional " + lostValue.ToString() + " from your INTELLIGENCE (exceed 90 to succeed)");
-        // Success needs roll plus bonus of at least 90; with no bonus a roll of 90 to 100 passes.
-        if (roll + lostValue >= 90) {
+        // Success needs roll plus bonus above 90; with no bonus a roll of 91 to 100 passes.
+        if (roll + lostValue > 90) {
             Invoke("Pass", 5f);
         } else {
             Invoke("NotPass", 3f);
