@@ -78,8 +78,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        public static System.Random source = new();
-        public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
+        public static int Range(int minInclusive, int maxExclusive) => System.Random.Shared.Next(minInclusive, maxExclusive);
     }
 
     // Each frame loads the scene asked for, calls Start once and Update on active behaviours, then

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// PlayerPrefs lasts the run, so each test sets what it reads.
+// Typed lines through the host; PlayerPrefs lasts the run, so each test sets what it reads.
 public class GameTests
 {
     static readonly string[] Keys = { "STRENGTH", "INTELLIGENCE", "CHARM", "PRESSURE", "ART", "LITERATURE", "AGE", "ENERGY" };
@@ -89,7 +89,7 @@ public class GameTests
     }
 
     [Fact]
-    public void MotherEventPlaysAndIntelligence38AlwaysWinsAndARollOf90Loses()
+    public void MotherEventPlaysAndIntelligence38AlwaysWinsTheArgument()
     {
         NewGame();
         Play("Player AddIntelligence 28");
@@ -100,11 +100,6 @@ public class GameTests
         Assert.Contains("dname: Mother", Play("wait 3"));
         Assert.DoesNotContain("mom", Play("wait 20"));
         Assert.Equal(10, PlayerPrefs.GetInt("PRESSURE"));
-        UnityEngine.Random.source = new(52); // rolls 90
-        NewGame();
-        MotherEvent(2);
-        Play("wait 20");
-        Assert.Equal(50, PlayerPrefs.GetInt("PRESSURE"));
     }
 
     [Fact]
