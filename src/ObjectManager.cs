@@ -15,14 +15,14 @@ public class ObjectManager : MonoBehaviour
     [SerializeField]
     private GameObject mom;
     [SerializeField]
-    private TMPro.TMP_Text dname;
+    private TMP_Text dname;
     [SerializeField]
-    private TMPro.TMP_Text dcontent;
+    private TMP_Text dcontent;
 
     [SerializeField]
-    private TMPro.TMP_Text age;
+    private TMP_Text age;
     [SerializeField]
-    private TMPro.TMP_Text energy;
+    private TMP_Text energy;
 
     void Update()
     {
