@@ -112,13 +112,13 @@ public class ObjectManager : MonoBehaviour
     private void Result() {
         // Only INTELLIGENCE above 20 helps, at 5 points each: 26 gives (26-20)*5 = 30; 15 gives 0
         // after the clamp.
-        int lostValue = (PlayerPrefs.GetInt("INTELLIGENCE") - 20) * 5;
-        if (lostValue < 0) {lostValue = 0;}
+        int intelligenceBonus = (PlayerPrefs.GetInt("INTELLIGENCE") - 20) * 5;
+        if (intelligenceBonus < 0) {intelligenceBonus = 0;}
         // Upper bound is exclusive for ints, so roll is 1 to 100.
         int roll = Random.Range(1, 101);
-        newOtherDialog("Narrator", "Your result is " + roll.ToString() + " and additional " + lostValue.ToString() + " from your INTELLIGENCE (exceed 90 to succeed)");
+        newOtherDialog("Narrator", "Your result is " + roll.ToString() + " and additional " + intelligenceBonus.ToString() + " from your INTELLIGENCE (exceed 90 to succeed)");
         // Success needs roll plus bonus above 90; with no bonus a roll of 91 to 100 passes.
-        if (roll + lostValue > 90) {
+        if (roll + intelligenceBonus > 90) {
             Invoke("Pass", 5f);
         } else {
             Invoke("NotPass", 3f);
